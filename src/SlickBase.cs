@@ -60,15 +60,16 @@ namespace pc_trainer
             _percent = (int)Math.Round((double)_Value / _Maximum * 100);
             var y = (int)Math.Round((Height - 1) / 2.0);
             var bg = new Rectangle(12, y - 4, Width - 25, 7);
-            var bgPath = Drawing.RoundRect(bg, roundness);
-            var bgBrush = new LinearGradientBrush(bg, Color.FromArgb(32, 32, 32), Color.FromArgb(45, 45, 45), 90f);
+            using var bgPath = Drawing.RoundRect(bg, roundness);
+            using var bgBrush = new LinearGradientBrush(bg, Color.FromArgb(32, 32, 32), Color.FromArgb(45, 45, 45), 90f);
             g.FillPath(bgBrush, bgPath);
 
             var bar = new Rectangle(12, y - 4, (int)Math.Round((double)Width / _Maximum * _Value - ((_percent - 1) / 4.0)), 7);
             if (bar.Width > 0)
             {
-                var barBrush = new LinearGradientBrush(bar, Color.FromArgb(5, 80, 140), Color.FromArgb(45, 180, 200), 0f);
-                g.FillPath(barBrush, Drawing.RoundRect(bar, roundness));
+                using var barPath = Drawing.RoundRect(bar, roundness);
+                using var barBrush = new LinearGradientBrush(bar, Color.FromArgb(5, 80, 140), Color.FromArgb(45, 180, 200), 0f);
+                g.FillPath(barBrush, barPath);
                 var barGlowColor = new ColorBlend(5);
                 barGlowColor.Colors[0] = Color.Transparent;
                 barGlowColor.Colors[1] = Color.Transparent;
@@ -76,11 +77,11 @@ namespace pc_trainer
                 barGlowColor.Colors[3] = Color.Transparent;
                 barGlowColor.Colors[4] = Color.Transparent;
                 barGlowColor.Positions = new[] { 0, 0.4f, 0.5f, 0.6f, 1 };
-                var barGlow = new LinearGradientBrush(bar, Color.Black, Color.Black, 90)
+                using var barGlow = new LinearGradientBrush(bar, Color.Black, Color.Black, 90)
                 {
                     InterpolationColors = barGlowColor
                 };
-                g.FillPath(barGlow, Drawing.RoundRect(bar, roundness));
+                g.FillPath(barGlow, barPath);
             }
 
             if (_Value <= 0) return;
@@ -92,6 +93,8 @@ namespace pc_trainer
                 SurroundColors = new[] { Color.Transparent }
             };
             g.FillPath(circleBrush, circlePath);
+            circleBrush.Dispose();
+            circlePath.Dispose();
         }
     }
 
@@ -133,10 +136,14 @@ namespace pc_trainer
             g.Clear(Parent.BackColor);
             Height = 17;
             var box = new Rectangle(1, 1, Height - 3, Height - 3);
-            g.DrawEllipse(new Pen(Color.FromArgb(30, 140, 240), 2), box);
+            using var ringPen = new Pen(Color.FromArgb(30, 140, 240), 2);
+            g.DrawEllipse(ringPen, box);
             var y = (int)Math.Round((Height - 1) / 2.0 - g.MeasureString(Text, Font).Height / 2f);
-            g.DrawString(Text, Font, new SolidBrush(Color.FromArgb(160, 160, 160)), new Point(Height - 1 + 4, y));
-            if (_checked) g.DrawString("a", new Font("Marlett", 17f), new SolidBrush(Color.FromArgb(120, 180, 255)), new Point(-3, -5));
+            using var textBrush = new SolidBrush(Color.FromArgb(160, 160, 160));
+            g.DrawString(Text, Font, textBrush, new Point(Height - 1 + 4, y));
+            using var markFont = new Font("Marlett", 17f);
+            using var markBrush = new SolidBrush(Color.FromArgb(120, 180, 255));
+            if (_checked) g.DrawString("a", markFont, markBrush, new Point(-3, -5));
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
@@ -189,28 +196,32 @@ namespace pc_trainer
             var y = (int)Math.Round((Height - 1) / 2.0);
             Height = 17;
             var switchBox = new Rectangle(0, 0, Width - 1, Height - 1);
-            var switchBoxPath = Drawing.RoundRect(switchBox, y);
+            using var switchBoxPath = Drawing.RoundRect(switchBox, y);
+            using var statusFont = new Font("Arial", 8);
+            using var statusBrush = new SolidBrush(Color.FromArgb(180, 180, 180));
             if (_checked)
             {
-                var switchBoxBrush = new LinearGradientBrush(switchBox, Color.FromArgb(10, 30, 50), Color.FromArgb(5, 80, 140), 90f);
+                using var switchBoxBrush = new LinearGradientBrush(switchBox, Color.FromArgb(10, 30, 50), Color.FromArgb(5, 80, 140), 90f);
                 g.FillPath(switchBoxBrush, switchBoxPath);
                 var circle = new Rectangle(Width - 14, 3, 10, 10);
-                var circleBrush = new LinearGradientBrush(circle, Color.FromArgb(100, 220, 250), Color.FromArgb(15, 150, 220), 90f);
+                using var circleBrush = new LinearGradientBrush(circle, Color.FromArgb(100, 220, 250), Color.FromArgb(15, 150, 220), 90f);
                 g.FillEllipse(circleBrush, circle);
-                var yStatus = (int)Math.Round((Height - 1) / 2.0 - g.MeasureString("On", new Font("Arial", 8)).Height / 2f + 1f);
-                g.DrawString("On", new Font("Arial", 8), new SolidBrush(Color.FromArgb(180, 180, 180)), new Point(5, yStatus));
-                g.DrawPath(new Pen(Color.FromArgb(5, 80, 140)), switchBoxPath);
+                var yStatus = (int)Math.Round((Height - 1) / 2.0 - g.MeasureString("On", statusFont).Height / 2f + 1f);
+                g.DrawString("On", statusFont, statusBrush, new Point(5, yStatus));
+                using var borderPen = new Pen(Color.FromArgb(5, 80, 140));
+                g.DrawPath(borderPen, switchBoxPath);
             }
             else
             {
-                var switchBoxBrush = new LinearGradientBrush(switchBox, Color.FromArgb(40, 40, 40), Color.FromArgb(80, 80, 80), 90f);
+                using var switchBoxBrush = new LinearGradientBrush(switchBox, Color.FromArgb(40, 40, 40), Color.FromArgb(80, 80, 80), 90f);
                 g.FillPath(switchBoxBrush, switchBoxPath);
                 var circle = new Rectangle(3, 3, 10, 10);
-                var circleBrush = new LinearGradientBrush(circle, Color.FromArgb(150, 150, 150), Color.FromArgb(120, 120, 120), 90f);
+                using var circleBrush = new LinearGradientBrush(circle, Color.FromArgb(150, 150, 150), Color.FromArgb(120, 120, 120), 90f);
                 g.FillEllipse(circleBrush, circle);
-                var yStatus = (int)Math.Round((Height - 1) / 2.0 - g.MeasureString("Off", new Font("Arial", 8)).Height / 2f + 1f);
-                g.DrawString("Off", new Font("Arial", 8), new SolidBrush(Color.FromArgb(180, 180, 180)), new Point(15, yStatus));
-                g.DrawPath(new Pen(Color.FromArgb(80, 80, 80)), switchBoxPath);
+                var yStatus = (int)Math.Round((Height - 1) / 2.0 - g.MeasureString("Off", statusFont).Height / 2f + 1f);
+                g.DrawString("Off", statusFont, statusBrush, new Point(15, yStatus));
+                using var borderPen = new Pen(Color.FromArgb(80, 80, 80));
+                g.DrawPath(borderPen, switchBoxPath);
             }
         }
 
