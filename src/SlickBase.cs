@@ -141,9 +141,12 @@ namespace pc_trainer
             var y = (int)Math.Round((Height - 1) / 2.0 - g.MeasureString(Text, Font).Height / 2f);
             using var textBrush = new SolidBrush(Color.FromArgb(160, 160, 160));
             g.DrawString(Text, Font, textBrush, new Point(Height - 1 + 4, y));
-            using var markFont = new Font("Marlett", 17f);
-            using var markBrush = new SolidBrush(Color.FromArgb(120, 180, 255));
-            if (_checked) g.DrawString("a", markFont, markBrush, new Point(-3, -5));
+            if (_checked)
+            {
+                using var markFont = new Font("Marlett", 17f);
+                using var markBrush = new SolidBrush(Color.FromArgb(120, 180, 255));
+                g.DrawString("a", markFont, markBrush, new Point(-3, -5));
+            }
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
