@@ -196,10 +196,10 @@ namespace pc_trainer
             var g = e.Graphics;
             g.SmoothingMode = SmoothingMode.HighQuality;
             g.Clear(Parent.BackColor);
-            var y = (int)Math.Round((Height - 1) / 2.0);
+            var radius = (int)Math.Round((Height - 1) / 2.0);
             Height = 17;
             var switchBox = new Rectangle(0, 0, Width - 1, Height - 1);
-            using var switchBoxPath = Drawing.RoundRect(switchBox, y);
+            using var switchBoxPath = Drawing.RoundRect(switchBox, radius);
             using var statusFont = new Font("Arial", 8);
             using var statusBrush = new SolidBrush(Color.FromArgb(180, 180, 180));
             if (_checked)
